@@ -330,18 +330,18 @@ public class Room1Obj : MonoBehaviour
 			uisImgDoor.spriteName = "studio_b_door2";
 			goImgDoorLock.SetActive(false);
 			
-			// While no room past the first is open, the door reports clearing room 1 to this
-			// object; after that it only moves between rooms through the manager.
+			// While no room past the first is open, the door reports clearing room 1 to the
+			// manager; after that it only moves between rooms through the manager.
 			if(gcPPMng.iOpenRoomNo ==1 || gcPPMng.iOpenRoomNo ==0)
 			{
 				gbmDoor.goTarget = gameObject;
 				gbmDoor.bManager = true;
-				gcGameMng.setGbmArg(gbmDoor, "setRoomClear", 1);
+				gcGameMng.setGbmArg(gbmDoor, "setRoomClear", 1, string.Empty, true);
 			}
 			else
 			{
 				gbmDoor.goTarget = goManager;
-				gcGameMng.setGbmArg(gbmDoor, "setRoomMove", 2);
+				gcGameMng.setGbmArg(gbmDoor, "setRoomMove", 2, string.Empty, true);
 			}
 		}
 		

@@ -51,7 +51,7 @@ public class Room2 : Room2Obj
 	public void setDoorClearGbm()
 	{
 		gbmDoor.goTarget = goManager;
-		gcGameMng.setGbmArg(gbmDoor, "setRoomClear", 2);
+		gcGameMng.setGbmArg(gbmDoor, "setRoomClear", 2, string.Empty, true);
 	}
 
 
@@ -452,12 +452,12 @@ public class Room2 : Room2Obj
 			if(gcPPMng.iOpenRoomNo >= 3)
 			{
 				gbmDoor.goTarget = goManager;
-				gcGameMng.setGbmArg(gbmDoor, "setRoomMove", 2);
+				gcGameMng.setGbmArg(gbmDoor, "setRoomMove", 3, string.Empty, true);
 			}
 			else
 			{
 				gbmDoor.goTarget = goManager;
-				gcGameMng.setGbmArg(gbmDoor, "setRoomClear", 2);
+				gcGameMng.setGbmArg(gbmDoor, "setRoomClear", 2, string.Empty, true);
 			}
 		}
 		else

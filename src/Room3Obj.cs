@@ -3,6 +3,9 @@ using System.Collections.Generic;
 
 public class Room3Obj : MonoBehaviour {
 
+	// ルーム番号
+	protected int iRoomNo = 3;
+
 	// マネージャ変数
 	public GameObject goManager;
 	protected GameMng gcGameMng;

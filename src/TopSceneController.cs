@@ -74,6 +74,21 @@ public class TopSceneController : MonoBehaviour {
         gcPPMng.setPPGimmickClear(9, false, 3);
     }
 
+    // セーブデータを消して最初から(Startボタン、セーブ有り)
+    void chkInitSaveData () {
+        PlayerPrefs.DeleteAll ();
+        Application.LoadLevel ("Room1");
+    }
+
+    // 前回のルームへ(セーブ無しはRoom1)
+    void gameSceneMove () {
+        if (gcPPMng.iLastRoomNo == 0) {
+            Application.LoadLevel ("Room1");
+        } else {
+            Application.LoadLevel ("Room" + gcPPMng.iLastRoomNo);
+        }
+    }
+
     #endregion
 
     // Update is called once per frame
