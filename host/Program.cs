@@ -19,13 +19,15 @@ public static class Game
 	public static bool load(string strScene)
 	{
 		bool bFound = Engine.LoadScene(strScene);
-		frames(1);
+		frames(0);
 		return bFound;
 	}
 
 	public static void frames(int iCount)
 	{
 		for (int i = 0; i < iCount && !Engine.bQuit; i++) Engine.Step();
+		// the player sees a new scene only after its first frame
+		if (Engine.bFreshScene && !Engine.bQuit) Engine.Step();
 	}
 
 	public static void wait(float fSeconds) { frames((int)System.Math.Ceiling(fSeconds / Time.fFrameTime - 0.001)); }

@@ -23,6 +23,8 @@ namespace UnityEngine
 		public static string strScene { get; private set; }
 		internal static string strPendingScene;
 		public static bool bQuit { get; private set; }
+		// a scene loaded at the end of the last frame, whose scripts have not started yet
+		public static bool bFreshScene { get; private set; }
 		internal static bool bBuilding;
 		static bool bTrace;
 
@@ -89,6 +91,7 @@ namespace UnityEngine
 				return false;
 			}
 			strScene = name;
+			bFreshScene = true;
 			log("scene " + name);
 			// every object of the scene exists before the first Awake, as in Unity
 			foreach (GameObject go in roots.ToArray()) wake(go);
@@ -101,6 +104,7 @@ namespace UnityEngine
 		public static void Step()
 		{
 			Time.time += Time.deltaTime;
+			bFreshScene = false;
 			foreach (MonoBehaviour mb in liveBehaviours()) {
 				if (!mb.bStarted) {
 					mb.bStarted = true;
