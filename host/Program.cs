@@ -47,11 +47,20 @@ public static class Game
 		return go;
 	}
 
+	public static List<GameObject> children(string path)
+	{
+		List<GameObject> list = new List<GameObject>();
+		foreach (Transform child in find(path).transform.children) list.Add(child.gameObject);
+		return list;
+	}
+
 	// A touch on the object; with a function, first the GameBtnMng inspector values the scene
 	// would hold (target, function, int and string argument). False when the touch reached nothing.
 	public static bool tap(string path, string strTarget = null, string strFunction = null, int iArgument = 0, string strArgument = "")
 	{
 		GameObject go = find(path);
+		// a button the scene holds and the code never looks up is made where it is not there yet
+		if (go == null && strFunction != null && find(path.Split('/')[0]) != null) go = Scenes.obj(path);
 		if (go != null && strFunction != null) {
 			GameBtnMng gbm = go.GetComponent<GameBtnMng>();
 			gbm.goTarget = find(strTarget);
@@ -147,7 +156,7 @@ public static class Game
 			load(arg1);
 			break;
 		case "tap":
-			if (find(arg1) == null) Engine.log("no object " + arg1);
+			if (find(arg1) == null && args.Count < 4) Engine.log("no object " + arg1);
 			else if (!tap(arg1, args.Count > 3 ? args[2] : null, args.Count > 3 ? args[3] : null,
 					args.Count > 4 ? int.Parse(args[4]) : 0, args.Count > 5 ? args[5] : string.Empty)) {
 				Engine.log("the touch reached nothing");

@@ -60,6 +60,8 @@ namespace UnityEngine
 			Resources.clear();
 			Time.timeScale = 1f;
 			Time.time = 0f;
+			Screen.width = 640;
+			Screen.height = 1136;
 			Input.keys.Clear();
 			Input.acceleration = Vector3.zero;
 			strScene = null;
@@ -72,11 +74,10 @@ namespace UnityEngine
 		public static bool LoadScene(string name)
 		{
 			strPendingScene = null;
-			bTrace = false;
-			foreach (GameObject go in roots.ToArray()) destroyNow(go);
+			// the old scene stays when there is no such scene
+			List<GameObject> oldRoots = new List<GameObject>(roots);
 			roots.Clear();
-			coroutines.Clear();
-			pendingDestroy.Clear();
+			bTrace = false;
 			bBuilding = true;
 			bool bFound;
 			try {
@@ -84,12 +85,17 @@ namespace UnityEngine
 			}
 			finally {
 				bBuilding = false;
+				bTrace = true;
 			}
 			if (!bFound) {
+				roots.AddRange(oldRoots);
 				log("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings.");
-				bTrace = true;
 				return false;
 			}
+			foreach (GameObject go in oldRoots) destroyNow(go);
+			coroutines.Clear();
+			pendingDestroy.Clear();
+			bTrace = false;
 			strScene = name;
 			bFreshScene = true;
 			log("scene " + name);
