@@ -30,6 +30,11 @@ public static class Scenes
 			gameScene(typeof(Room1), 2, false, false, false);
 			add<IntroCutinEventDelegate>(strPanel + "IntroCutIn");
 			add<TitleEffectEventDelegate>(strPanel + "TitleEffect");
+			// hidden until the intro or a solved puzzle shows them
+			foreach (string path in new[] { "WakeUpCutin", "View1/Tv/Img", "View1/Futa/ImgUnderArrow", "View2/MoveArrow",
+					"Zm/ZmManhole/Rimocon", "Zm/ZmBag/Globe", "Zm/ZmTv/ImgDisplay", "Zm/ZmFuta/ImgMicHead" }) {
+				obj(strPanel + path).SetActive(false);
+			}
 			return true;
 		case "Room2":
 			gameScene(typeof(Room2), 2, false, false, false);
