@@ -35,6 +35,10 @@ public static class Scenes
 			gameScene(typeof(Room2), 2, false, false, false);
 			add<TitleEffectEventDelegate>(strPanel + "TitleEffect");
 			disabled<TweenPosition>(strPanel + "View2/Door");
+			// the light-off shades and the opened door paper start hidden
+			foreach (string path in new[] { "View1/ImgLightOff", "View2/ImgLightOff", "Zm/ZmLightSwitch/ImgLightOff", "Zm/ZmDoorPaper/ImgOpen" }) {
+				obj(strPanel + path).SetActive(false);
+			}
 			return true;
 		case "Room3":
 			gameScene(typeof(Room3), 3, false, false, false);
