@@ -51,6 +51,12 @@ public static class Scenes
 				if (i <= 4) disabled<TweenColor>(strPanel + "Zm/ZmSwitchBoard/Cover/Display/ImgDisplay" + i);
 				disabled<TweenColor>(strPanel + "Zm/ZmSwitchBoard/Switch/Display/ImgDisplay" + i);
 			}
+			// hidden until the code shows them
+			foreach (string path in new[] { "View1/DoorToilet/Open", "View2/ImgShake", "View2/DoorExit/ImgMic",
+					"Zm/ZmTrunk/Jacket", "Zm/ZmDoorToilet/PullBtn", "Zm/ZmSwitchBoard/Cover/BtnOpen", "Zm/ZmSwitchBoard/Switch",
+					"Zm/ZmDoorExit/ImgShake", "Zm/ZmDoorExit/Mic", "Zm/ZmDoorExit/Door/Panel" }) {
+				obj(strPanel + path).SetActive(false);
+			}
 			return true;
 		case "Room4":
 			gameScene(typeof(Room4), 1, false, false, false);
