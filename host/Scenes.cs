@@ -55,6 +55,12 @@ public static class Scenes
 		case "Room4":
 			gameScene(typeof(Room4), 1, false, false, false);
 			add<TitleEffectEventDelegate>(strPanel + "TitleEffect");
+			// hidden until the room's script shows them
+			foreach (string path in new[] { "View1/WashBasin/ImgWater", "View1/ItemSetStep", "Zm/ZmWashBasin/Water/Img",
+					"Zm/ZmToiletPartitionRoom/ToiletSeat1Open", "Zm/ZmToiletPartitionRoom/ToiletSeat2Open",
+					"Zm/ZmToiletPartitionRoom/ToiletKey", "Zm/ZmCeilingPanel/Panel/PanelOpen" }) {
+				obj(strPanel + path).SetActive(false);
+			}
 			return true;
 		case "Room5":
 			gameScene(typeof(Room5), 1, false, false, false);
