@@ -59,7 +59,12 @@ public static class Scenes
 		case "Room5":
 			gameScene(typeof(Room5), 1, false, false, false);
 			add<TitleEffectEventDelegate>(strPanel + "TitleEffect");
+			// the tiara fades in from clear; it, the solved picture and the memories start hidden
 			disabled<TweenAlpha>(strPanel + "View1/Tiara");
+			obj(strPanel + "View1/Tiara").GetComponent<TweenAlpha>().from = 0f;
+			foreach (string path in new[] { "View1/Tiara", "Zm/ZmStand/ImgCorrect", "ImgMemories" }) {
+				obj(strPanel + path).SetActive(false);
+			}
 			disabled<TweenPosition>(strPanel + "Zm/ZmStand");
 			add<SwingEnd>(strPanel + "Zm/ZmStand");
 			// 25 pieces, each placed at its own solved spot on a 5 x 5 grid 0.1 apart
