@@ -31,19 +31,15 @@ public static class Scenes
 			add<IntroCutinEventDelegate>(strPanel + "IntroCutIn");
 			add<TitleEffectEventDelegate>(strPanel + "TitleEffect");
 			// hidden until the intro or a solved puzzle shows them
-			foreach (string path in new[] { "WakeUpCutin", "View1/Tv/Img", "View1/Futa/ImgUnderArrow", "View2/MoveArrow",
-					"Zm/ZmManhole/Rimocon", "Zm/ZmBag/Globe", "Zm/ZmTv/ImgDisplay", "Zm/ZmFuta/ImgMicHead" }) {
-				obj(strPanel + path).SetActive(false);
-			}
+			hidden("WakeUpCutin", "View1/Tv/Img", "View1/Futa/ImgUnderArrow", "View2/MoveArrow",
+					"Zm/ZmManhole/Rimocon", "Zm/ZmBag/Globe", "Zm/ZmTv/ImgDisplay", "Zm/ZmFuta/ImgMicHead");
 			return true;
 		case "Room2":
 			gameScene(typeof(Room2), 2, false, false, false);
 			add<TitleEffectEventDelegate>(strPanel + "TitleEffect");
 			disabled<TweenPosition>(strPanel + "View2/Door");
 			// the light-off shades and the opened door paper start hidden
-			foreach (string path in new[] { "View1/ImgLightOff", "View2/ImgLightOff", "Zm/ZmLightSwitch/ImgLightOff", "Zm/ZmDoorPaper/ImgOpen" }) {
-				obj(strPanel + path).SetActive(false);
-			}
+			hidden("View1/ImgLightOff", "View2/ImgLightOff", "Zm/ZmLightSwitch/ImgLightOff", "Zm/ZmDoorPaper/ImgOpen");
 			return true;
 		case "Room3":
 			gameScene(typeof(Room3), 3, false, false, false);
@@ -61,21 +57,17 @@ public static class Scenes
 				disabled<TweenColor>(strPanel + "Zm/ZmSwitchBoard/Switch/Display/ImgDisplay" + i);
 			}
 			// hidden until the code shows them
-			foreach (string path in new[] { "View1/DoorToilet/Open", "View2/ImgShake", "View2/DoorExit/ImgMic",
+			hidden("View1/DoorToilet/Open", "View2/ImgShake", "View2/DoorExit/ImgMic",
 					"Zm/ZmTrunk/Jacket", "Zm/ZmDoorToilet/PullBtn", "Zm/ZmSwitchBoard/Cover/BtnOpen", "Zm/ZmSwitchBoard/Switch",
-					"Zm/ZmDoorExit/ImgShake", "Zm/ZmDoorExit/Mic", "Zm/ZmDoorExit/Door/Panel" }) {
-				obj(strPanel + path).SetActive(false);
-			}
+					"Zm/ZmDoorExit/ImgShake", "Zm/ZmDoorExit/Mic", "Zm/ZmDoorExit/Door/Panel");
 			return true;
 		case "Room4":
 			gameScene(typeof(Room4), 1, false, false, false);
 			add<TitleEffectEventDelegate>(strPanel + "TitleEffect");
 			// hidden until the room's script shows them
-			foreach (string path in new[] { "View1/WashBasin/ImgWater", "View1/ItemSetStep", "Zm/ZmWashBasin/Water/Img",
+			hidden("View1/WashBasin/ImgWater", "View1/ItemSetStep", "Zm/ZmWashBasin/Water/Img",
 					"Zm/ZmToiletPartitionRoom/ToiletSeat1Open", "Zm/ZmToiletPartitionRoom/ToiletSeat2Open",
-					"Zm/ZmToiletPartitionRoom/ToiletKey", "Zm/ZmCeilingPanel/Panel/PanelOpen" }) {
-				obj(strPanel + path).SetActive(false);
-			}
+					"Zm/ZmToiletPartitionRoom/ToiletKey", "Zm/ZmCeilingPanel/Panel/PanelOpen");
 			return true;
 		case "Room5":
 			gameScene(typeof(Room5), 1, false, false, false);
@@ -83,9 +75,7 @@ public static class Scenes
 			// the tiara fades in from clear; it, the solved picture and the memories start hidden
 			disabled<TweenAlpha>(strPanel + "View1/Tiara");
 			obj(strPanel + "View1/Tiara").GetComponent<TweenAlpha>().from = 0f;
-			foreach (string path in new[] { "View1/Tiara", "Zm/ZmStand/ImgCorrect", "ImgMemories" }) {
-				obj(strPanel + path).SetActive(false);
-			}
+			hidden("View1/Tiara", "Zm/ZmStand/ImgCorrect", "ImgMemories");
 			disabled<TweenPosition>(strPanel + "Zm/ZmStand");
 			add<SwingEnd>(strPanel + "Zm/ZmStand");
 			// 25 pieces, each placed at its own solved spot on a 5 x 5 grid 0.1 apart
@@ -139,7 +129,9 @@ public static class Scenes
 		add<UIRoot>(strUIRoot);
 		add<NGUIUtilScalableUIRoot>(strUIRoot);
 		wire(obj(strUIRoot).AddComponent(sceneScript));
+		hidden("NoCollision", "BlackEnd");
 		if (!bTopScene) add<BlackEventDelegate>(strPanel + "BlackStart");
+		if (!bTopScene && !bEndingScene) hidden("Footer/ImgItemChoiceBg1", "Footer/ImgItemChoiceBg2", "Footer/ImgItemChoiceBg3", "Footer/ImgItemChoiceBg4", "Footer/ImgItemChoiceBg5");
 	}
 
 	// Gives a freshly loaded prefab its scripts and tag.
@@ -182,6 +174,12 @@ public static class Scenes
 	}
 
 	static void disabled<T>(string path) where T : Behaviour { add<T>(path).enabled = false; }
+
+	// panel objects the scene holds hidden until the code shows them
+	static void hidden(params string[] paths)
+	{
+		foreach (string path in paths) obj(strPanel + path).SetActive(false);
+	}
 
 	// Public GameObject and component fields as the scene wires them: goManager, goUIRoot and
 	// goPanel with those objects, any other with a blank child named after the field.
