@@ -93,7 +93,6 @@ namespace UnityEngine
 			return prefs.TryGetValue(key, out value) ? value : string.Empty;
 		}
 		public static void SetString(string key, string value) { prefs[key] = value; save(); }
-		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 		public static void DeleteAll() { prefs.Clear(); save(); }
 		public static IEnumerable<KeyValuePair<string, string>> all() { return prefs; }
 	}
