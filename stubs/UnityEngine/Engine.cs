@@ -220,7 +220,8 @@ namespace UnityEngine
 			if (!bReceived && bRequire) log("SendMessage " + name + " has no receiver!");
 		}
 
-		// Sends a message to every script of the scene (OnApplicationPause and the like).
+		// Sends a message to every script of the scene (OnApplicationPause and the like); a null
+		// value sends it with no argument.
 		public static void broadcast(string name, object value)
 		{
 			foreach (GameObject go in roots.ToArray()) broadcastTo(go, name, value);
@@ -228,7 +229,7 @@ namespace UnityEngine
 
 		static void broadcastTo(GameObject go, string name, object value)
 		{
-			sendMessage(go, name, value, true, false);
+			sendMessage(go, name, value, value != null, false);
 			foreach (Transform child in go.transform.children.ToArray()) broadcastTo(child.gameObject, name, value);
 		}
 
@@ -236,13 +237,7 @@ namespace UnityEngine
 		{
 			if (bQuit) return;
 			bQuit = true;
-			foreach (GameObject go in roots.ToArray()) broadcastQuit(go);
-		}
-
-		static void broadcastQuit(GameObject go)
-		{
-			sendMessage(go, "OnApplicationQuit", null, false, false);
-			foreach (Transform child in go.transform.children.ToArray()) broadcastQuit(child.gameObject);
+			broadcast("OnApplicationQuit", null);
 		}
 
 		internal static GameObject find(string path)
