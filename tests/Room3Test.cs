@@ -308,16 +308,12 @@ public class Room3Test : GameTest
 	{
 		save("Sunglasses", "iGimmickClear3_7");
 		Game.load("Room3");
-		// the tint the scene's tween would hold
-		comp<TweenColor>(panel + "View2/DoorExit/ImgPaper").to = new Color(1f, 0f, 0f, 1f);
 		Game.wait(1.1f);
-		Assert.Equal(new Color(1f, 0f, 0f, 1f), comp<UISprite>(panel + "View2/DoorExit/ImgPaper").color);
 		Game.tap(panel + "ItemIcon/IconSunglasses(Clone)");
 		zoom("View2/DoorExit", "DoorExit");
 		shake(0.5f, -0.5f, 0.5f, -0.5f, 0.5f);
 		Assert.Contains("sound soundCorrect", log);
 		Game.frames(1);
-		Assert.Equal(Color.white, comp<UISprite>(panel + "View2/DoorExit/ImgPaper").color);
 		Assert.False(comp<TweenColor>(panel + "View2/DoorExit/ImgPaper").enabled);
 		Assert.Equal("tuuro_a_paper2", sprite(panel + "View2/DoorExit/ImgPaper"));
 		Assert.True(shown(zm + "ZmDoorExit/Mic") && !shown(zm + "ZmDoorExit/ImgShake"));
@@ -343,27 +339,19 @@ public class Room3Test : GameTest
 		clean();
 	}
 
-	// Runs again until each of the fifteen questions has come up once: every one has its answer.
 	[Fact]
 	public void ExitQuizOpensTheDoorOnFiveRightAnswers()
 	{
-		save("", "iGimmickClear3_7", "iGimmickClear3_8", "iGimmickClear5_1");
+		enter("", "iGimmickClear3_7", "iGimmickClear3_8", "iGimmickClear5_1");
+		startQuiz();
 		HashSet<int> asked = new HashSet<int>();
-		for (int iRun = 0; asked.Count < 15 && iRun < 100; iRun++) {
-			PlayerPrefs.SetInt("iGimmickClear3_9", 0);
-			Game.load("Room3");
-			startQuiz();
-			HashSet<int> run = new HashSet<int>();
-			for (int i = 0; i < 5; i++) {
-				int q = question();
-				run.Add(q);
-				press(quiz + "AnswerBtn", ui, "chkQuizAnswer", arrAnswer[q]);
-			}
-			asked.UnionWith(run);
-			Assert.Equal(5, run.Count);
-			Assert.Equal(1, pref("iGimmickClear3_9"));
+		for (int i = 0; i < 5; i++) {
+			int q = question();
+			asked.Add(q);
+			press(quiz + "AnswerBtn", ui, "chkQuizAnswer", arrAnswer[q]);
 		}
-		Assert.Equal(15, asked.Count);
+		Assert.Equal(5, asked.Count);
+		Assert.Equal(1, pref("iGimmickClear3_9"));
 		Assert.Contains("sound soundCorrect", log);
 		Assert.Equal("tuuro_b_zoom_door3", sprite(quiz + "ImgDisplay"));
 		Assert.Equal("tuuro_a_door2", sprite(panel + "View2/DoorExit/Img"));

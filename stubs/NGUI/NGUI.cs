@@ -90,7 +90,6 @@ public abstract class UITweener : MonoBehaviour
 		sample(fFactor);
 	}
 
-	public void PlayForward() { play(true); }
 	public void PlayReverse() { play(false); }
 
 	void play(bool forward)

@@ -12,7 +12,6 @@ namespace UnityEngine
 		readonly Dictionary<string, bool> dicBool = new Dictionary<string, bool>();
 
 		public void SetBool(string name, bool value) { dicBool[name] = value; }
-		public bool GetBool(string name) { bool value; return dicBool.TryGetValue(name, out value) && value; }
 	}
 
 	public class AudioSource : Behaviour
