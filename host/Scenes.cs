@@ -60,6 +60,8 @@ public static class Scenes
 			hidden("View1/DoorToilet/Open", "View2/ImgShake", "View2/DoorExit/ImgMic",
 					"Zm/ZmTrunk/Jacket", "Zm/ZmDoorToilet/PullBtn", "Zm/ZmSwitchBoard/Cover/BtnOpen", "Zm/ZmSwitchBoard/Switch",
 					"Zm/ZmDoorExit/ImgShake", "Zm/ZmDoorExit/Mic", "Zm/ZmDoorExit/Door/Panel");
+			// the zoomed exit door takes taps once the quiz is solved
+			disabled<BoxCollider>(strPanel + "Zm/ZmDoorExit/Door");
 			return true;
 		case "Room4":
 			gameScene(typeof(Room4), 1, false, false, false);
@@ -138,7 +140,11 @@ public static class Scenes
 	public static void buildPrefab(string path, GameObject goPrefab)
 	{
 		string name = goPrefab.name;
-		if (path == "Prefabs/Game/Collection") wire(goPrefab.AddComponent<Colecction>());
+		if (path == "Prefabs/Game/Collection") {
+			wire(goPrefab.AddComponent<Colecction>());
+			// lit by the talk's end once the collection is cleared
+			goPrefab.transform.FindChild("CollectionEffect").gameObject.SetActive(false);
+		}
 		if (path.StartsWith("Prefabs/Game/ItemIcon/")) goPrefab.tag = "ItemIcon";
 		if (path.StartsWith("Prefabs/Game/ZmItem/")) goPrefab.tag = "ZmItem";
 		if (path == "Prefabs/RoomSelectScene/OpenButton") goPrefab.AddComponent<BtnRoomMoveController>();

@@ -39,6 +39,7 @@ public class CollectionTest : GameTest
 		Assert.Equal("complete", sprite(coll + "/CollectionEffect"));
 		Assert.Equal(3, pref("iCollectionEffect"));
 		Assert.Equal(new[] { 0, 0 }, new[] { pref("iBlouseNew"), pref("iRingNew") });
+		Assert.False(shown(coll + "/CollectionEffect"));
 
 		next();
 		Assert.False(shown(talk));
@@ -59,6 +60,7 @@ public class CollectionTest : GameTest
 
 		Assert.Equal(0, pp.getCollectionClearState());
 		Assert.Equal(string.Empty, sprite(coll + "/CollectionEffect"));
+		Assert.False(shown(coll + "/CollectionEffect"));
 		Assert.Equal(0, pref("iCollectionEffect"));
 		Assert.False(comp<BoxCollider>(coll + "/IconBlouse").enabled);
 		Assert.False(comp<BoxCollider>(coll + "/IconRing").enabled);

@@ -52,6 +52,18 @@ public class Room3Test : GameTest
 		next();
 	}
 
+	// The five questions drawn, each answered right; gives the questions asked.
+	static HashSet<int> answerQuiz()
+	{
+		HashSet<int> asked = new HashSet<int>();
+		for (int i = 0; i < 5; i++) {
+			int q = question();
+			asked.Add(q);
+			press(quiz + "AnswerBtn", ui, "chkQuizAnswer", arrAnswer[q]);
+		}
+		return asked;
+	}
+
 	[Fact]
 	public void FirstEntryShowsTheTitleEffectOnce()
 	{
@@ -344,13 +356,7 @@ public class Room3Test : GameTest
 	{
 		enter("", "iGimmickClear3_7", "iGimmickClear3_8", "iGimmickClear5_1");
 		startQuiz();
-		HashSet<int> asked = new HashSet<int>();
-		for (int i = 0; i < 5; i++) {
-			int q = question();
-			asked.Add(q);
-			press(quiz + "AnswerBtn", ui, "chkQuizAnswer", arrAnswer[q]);
-		}
-		Assert.Equal(5, asked.Count);
+		Assert.Equal(5, answerQuiz().Count);
 		Assert.Equal(1, pref("iGimmickClear3_9"));
 		Assert.Contains("sound soundCorrect", log);
 		Assert.Equal("tuuro_b_zoom_door3", sprite(quiz + "ImgDisplay"));
@@ -358,12 +364,19 @@ public class Room3Test : GameTest
 		clean();
 	}
 
+	// The zoomed door takes taps once the quiz is solved, and again after a reload.
 	[Fact]
 	public void EndingChoiceGoesToEndingPreOnYesOnly()
 	{
-		enter("", "iGimmickClear3_7", "iGimmickClear3_8", "iGimmickClear3_9", "iGimmickClear5_1");
+		enter("", "iGimmickClear3_7", "iGimmickClear3_8", "iGimmickClear5_1");
 		zoom("View2/DoorExit", "DoorExit");
-		Assert.True(comp<BoxCollider>(zm + "ZmDoorExit/Door").enabled);
+		Assert.False(Game.tap(zm + "ZmDoorExit/Door", ui, "chkExitDoor"));
+		Assert.False(shown(talk));
+		Game.tap(arrowR);
+		startQuiz();
+		answerQuiz();
+		// the X of the quiz panel leads back to the door
+		Game.tap(arrowL);
 		press(zm + "ZmDoorExit/Door", ui, "chkExitDoor");
 		Assert.Equal("serif_tuuro_28", sprite(fullBody));
 		next();
@@ -372,6 +385,7 @@ public class Room3Test : GameTest
 		Assert.True(shown(zm + "ZmEndingChk") && !shown(talk));
 		press(zm + "ZmEndingChk", ui, "chkEndingFinal", 0, "No");
 		Assert.False(shown(panel + "Zm"));
+		Game.load("Room3");
 		zoom("View2/DoorExit", "DoorExit");
 		press(zm + "ZmDoorExit/Door", ui, "chkExitDoor");
 		next(2);
