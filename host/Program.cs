@@ -32,15 +32,20 @@ public static class Game
 
 	public static void wait(float fSeconds) { frames((int)System.Math.Ceiling(fSeconds / Time.fFrameTime - 0.001)); }
 
-	// The object at a '/' path from a root, active or not; null when there is none.
+	// The object at a '/' path from a root, active or not; null when there is none. A segment
+	// NAME#N picks the Nth object of that name (1 = the first).
 	public static GameObject find(string path)
 	{
 		string[] names = path.Split('/');
 		List<GameObject> list = new List<GameObject>(Engine.roots);
 		GameObject go = null;
-		foreach (string name in names) {
-			go = list.Find(g => g.name == name && g);
-			if (go == null) return null;
+		foreach (string segment in names) {
+			int iHash = segment.LastIndexOf('#');
+			string name = iHash < 0 ? segment : segment.Substring(0, iHash);
+			int iNth = iHash < 0 ? 1 : int.Parse(segment.Substring(iHash + 1));
+			List<GameObject> found = list.FindAll(g => g.name == name && g);
+			if (iNth < 1 || iNth > found.Count) return null;
+			go = found[iNth - 1];
 			list = new List<GameObject>();
 			foreach (Transform child in go.transform.children) list.Add(child.gameObject);
 		}
@@ -103,13 +108,22 @@ public static class Game
 		frames(1);
 	}
 
+	// The device's screen size in pixels; the UI root follows it in the next frame.
+	public static void screen(int iWidth, int iHeight)
+	{
+		Screen.width = iWidth;
+		Screen.height = iHeight;
+		frames(1);
+	}
+
 	public static void pause()
 	{
 		Engine.broadcast("OnApplicationPause", true);
 		frames(1);
 	}
 
-	// The object tree: what is hidden, the sprites, the colliders that are off; then the sounds.
+	// The object tree: what is hidden, the sprites, atlas replacements, the UI root's scaling, the
+	// colliders that are off; then the sounds.
 	public static string show(string path = null)
 	{
 		StringBuilder sb = new StringBuilder();
@@ -131,6 +145,8 @@ public static class Game
 		if (!go.activeSelf) sb.Append(" (hidden)");
 		foreach (Component comp in go.components) {
 			if (comp is UISprite uis && uis.spriteName != string.Empty) sb.Append(" [" + uis.spriteName + "]");
+			if (comp is UIAtlas atlas && atlas.replacement != null) sb.Append(" [" + atlas.replacement.name + "]");
+			if (comp is UIRoot root) sb.Append(" [" + root.scalingStyle + " " + root.manualHeight + "]");
 			if (comp is BoxCollider bc && !bc.enabled) sb.Append(" (collider off)");
 			if (comp is AudioSource aus && aus.isPlaying && go.activeInHierarchy) sounds.Add(go.name);
 		}
@@ -176,6 +192,9 @@ public static class Game
 		case "tilt":
 			tilt(float.Parse(arg1));
 			break;
+		case "screen":
+			screen(int.Parse(arg1), int.Parse(args[2]));
+			break;
 		case "pause":
 			pause();
 			break;
@@ -191,7 +210,7 @@ public static class Game
 		case "quit":
 			return false;
 		default:
-			Engine.log("commands: load SCENE, tap PATH [TARGET FUNCTION [INT] [STRING]], drag PATH X Y, send PATH METHOD [ARG], key NAME, tilt X, pause, wait SECONDS, show [PATH], prefs, quit");
+			Engine.log("commands: load SCENE, tap PATH [TARGET FUNCTION [INT] [STRING]], drag PATH X Y, send PATH METHOD [ARG], key NAME, tilt X, screen W H, pause, wait SECONDS, show [PATH], prefs, quit");
 			break;
 		}
 		return !Engine.bQuit;

@@ -103,6 +103,9 @@ public static class Scenes
 			return true;
 		case "RoomSelectScene":
 			add<RoomSelectSceneController>(strUIRoot);
+			// the stage list scrolls under the finger
+			add<UIDraggablePanel>(strUIRoot + "/ScrolPanel");
+			add<BoxCollider>(strUIRoot + "/ScrolPanel");
 			return true;
 		case "HintScene":
 			add<HintSceneController>(strUIRoot);

@@ -35,10 +35,12 @@ public class StageSelectTest : GameTest
 		Game.load("RoomSelectScene");
 		Assert.True(shown(ui + "/Right"));
 		Assert.False(shown(ui + "/Left"));
-		obj(ui + "/ScrolPanel").transform.localPosition = new Vector3(-450, 0, 0);
-		Game.frames(1);
+		Game.drag(ui + "/ScrolPanel", -500, 0);
 		Assert.True(shown(ui + "/Left"));
 		Assert.False(shown(ui + "/Right"));
+		Game.drag(ui + "/ScrolPanel", 0, 0);
+		Assert.True(shown(ui + "/Right"));
+		Assert.False(shown(ui + "/Left"));
 	}
 
 	[Fact]
@@ -55,23 +57,19 @@ public class StageSelectTest : GameTest
 	[Fact]
 	public void OpenStageButtonShowsItsHint()
 	{
+		GameinfoScript.setClearStage(6);
 		Game.load("RoomSelectScene");
-		Game.tap(grid + "/OpenButton(Clone)");
+		Game.tap(grid + "/OpenButton(Clone)#7");
 
 		Assert.Equal("HintScene", Engine.strScene);
-		Assert.Equal(1, GameinfoScript.challengeStageNum);
-		Assert.Equal("hint_01", sprite(ui + "/HintImg"));
-		Assert.Same(comp<UIAtlas>(ui + "/hint1kara6"), comp<UIAtlas>(ui + "/atlHint").replacement);
+		Assert.Equal(7, GameinfoScript.challengeStageNum);
+		Assert.Equal("hint_07", sprite(ui + "/HintImg"));
+		Assert.StartsWith("atlHint [hint7kara12]", Game.show(ui + "/atlHint"));
 	}
 
 	[Fact]
-	public void HintPicksTheAtlasOfItsStageAndReturnsPastTheLastStage()
+	public void HintReturnsToTheTitlePastTheLastStage()
 	{
-		GameinfoScript.challengeStageNum = 7;
-		Game.load("HintScene");
-		Assert.Equal("hint_07", sprite(ui + "/HintImg"));
-		Assert.Same(comp<UIAtlas>(ui + "/hint7kara12"), comp<UIAtlas>(ui + "/atlHint").replacement);
-
 		GameinfoScript.challengeStageNum = 11;
 		Game.load("HintScene");
 		Assert.Equal("TopScene", Engine.strScene);
@@ -113,10 +111,9 @@ public class StageSelectTest : GameTest
 		Assert.Equal(UIRoot.Scaling.FixedSize, root.scalingStyle);
 		Assert.Equal(new[] { 1136, 1, int.MaxValue }, new[] { root.manualHeight, root.minimumHeight, root.maximumHeight });
 
-		Screen.width = 768;
-		Screen.height = 1024;
-		Game.frames(1);
+		Game.screen(768, 1024);
 		Assert.Equal(960, root.manualHeight);
+		Assert.StartsWith("UI Root (2D) [FixedSize 960]", Game.show(ui));
 	}
 
 	[Fact]

@@ -150,6 +150,16 @@ public class TweenColor : UITweener
 
 // Where the touch was and which camera saw it; Tap and Drag are what NGUI's input loop does with
 // a touch on an object.
+// A panel moved under the finger: a drag shifts it sideways by the drag's x.
+public class UIDraggablePanel : MonoBehaviour
+{
+	void OnDrag(Vector2 v2Delta)
+	{
+		Vector3 v3Pos = transform.localPosition;
+		transform.localPosition = new Vector3(v3Pos.x + v2Delta.x, v3Pos.y, v3Pos.z);
+	}
+}
+
 public class UICamera : MonoBehaviour
 {
 	public static Vector2 lastTouchPosition;
