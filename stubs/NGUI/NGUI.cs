@@ -148,8 +148,6 @@ public class TweenColor : UITweener
 	}
 }
 
-// Where the touch was and which camera saw it; Tap and Drag are what NGUI's input loop does with
-// a touch on an object.
 // A panel moved under the finger: a drag shifts it sideways by the drag's x.
 public class UIDraggablePanel : MonoBehaviour
 {
@@ -160,6 +158,8 @@ public class UIDraggablePanel : MonoBehaviour
 	}
 }
 
+// Where the touch was and which camera saw it; Tap and Drag are what NGUI's input loop does with
+// a touch on an object.
 public class UICamera : MonoBehaviour
 {
 	public static Vector2 lastTouchPosition;
