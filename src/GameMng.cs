@@ -383,8 +383,8 @@ public class GameMng : GameBaseMng {
 	// Roomシーンの移動時の処理。中央ボタンを押した時に呼ばれる
 	public void setRoomMove(int iMoveRoomNo) {
 
-		// Buttons are locked and the sound plays before the open-room check, so a move to a locked
-		// room still disables the buttons.
+		// Buttons are locked and the sound plays before the open-room check; a move to a locked
+		// room turns the buttons back on.
 		setAllBtnActive (false);
 
 		// 効果音再生「はしご」
@@ -393,6 +393,7 @@ public class GameMng : GameBaseMng {
 		// 有効でないルームに移動しようとした場合は処理を抜ける
 		// 前回移動したルーム番号が開いているルーム番号より大きい場合は戻る
 		if (iMoveRoomNo > gcPPMng.iOpenRoomNo) {
+			setAllBtnActive (true);
 			return;
 		}
 
@@ -518,11 +519,8 @@ public class GameMng : GameBaseMng {
 				}
 
 				setFooterBtnActive (true);
-
-				// In the title scene bCollectionOpen is not reset here, so the next call will take
-				// the close branch again.
-				bCollectionOpen = false;
 			}
+			bCollectionOpen = false;
 
 			goNoCollision.gameObject.SetActive (false);
 

@@ -97,10 +97,9 @@ public class Room1 : Room1Obj {
 		} else {
 			gcGameMng.setGbmArg (gcGameMng.gbmChgViewBtnL, "setMainView", gcPPMng.iLastViewNo - 1, string.Empty, false);
 		}
-		// Wraps to view 1 only once the current view exceeds iMaxViewNum + 1, so with a maximum of
-		// 2 the right button from view 2 still targets view 3. The left button wraps as soon as
-		// the previous view would drop below 1.
-		if ((gcGameMng.iMaxViewNum + 1) < gcPPMng.iLastViewNo) {
+		// The right button wraps to view 1 as soon as the next view would pass iMaxViewNum, as the
+		// left button wraps as soon as the previous view would drop below 1.
+		if (gcGameMng.iMaxViewNum < (gcPPMng.iLastViewNo + 1)) {
 			gcGameMng.setGbmArg (gcGameMng.gbmChgViewBtnR, "setMainView", 1, string.Empty, false);
 		} else {
 			gcGameMng.setGbmArg (gcGameMng.gbmChgViewBtnR, "setMainView", gcPPMng.iLastViewNo + 1, string.Empty, false);

@@ -75,9 +75,8 @@ public class Room2 : Room2Obj
 		{
 			gcGameMng.setGbmArg(gcGameMng.gbmChgViewBtnL, "setMainView", gcPPMng.iLastViewNo-1, string.Empty, false);
 		}
-		// The right arrow goes back to 1 only when the view is past iMaxViewNum + 1; at
-		// iMaxViewNum it points one past the last view.
-		if(gcGameMng.iMaxViewNum +1 < gcPPMng.iLastViewNo)
+		// The right arrow goes back to 1 when the next view would pass iMaxViewNum.
+		if(gcGameMng.iMaxViewNum < gcPPMng.iLastViewNo+1)
 		{
 			gcGameMng.setGbmArg(gcGameMng.gbmChgViewBtnR, "setMainView", 1, string.Empty, false);
 		}

@@ -200,9 +200,9 @@ public class Room3 : Room3Obj {
 		} else {
 			gcGameMng.setGbmArg(gcGameMng.gbmChgViewBtnL, "setMainView", (gcPPMng.iLastViewNo - 1));
 		}
-		// The right button wraps to 1 only when the view is more than iMaxViewNum + 1. Otherwise
-		// it always targets the next number.
-		if (gcGameMng.iMaxViewNum + 1 < gcPPMng.iLastViewNo) {
+		// The right button wraps to 1 when the next view would pass iMaxViewNum. Otherwise it
+		// targets the next number.
+		if (gcGameMng.iMaxViewNum < gcPPMng.iLastViewNo + 1) {
 			// R
 			gcGameMng.setGbmArg(gcGameMng.gbmChgViewBtnR, "setMainView", 1);
 		} else {
@@ -225,7 +225,7 @@ public class Room3 : Room3Obj {
 		
 		bool bChkItemName = true;
 		
-		if (strItemName != string.Empty) {
+		if (strItemName == string.Empty) {
 			bChkItemName = false;
 		}
 		

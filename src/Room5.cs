@@ -82,7 +82,7 @@ public class Room5 : Room5Obj {
         else {
             gcGameMng.setGbmArg(gcGameMng.gbmChgViewBtnL, "setMainView", gcPPMng.iLastViewNo - 1);             //Left
         }
-        if (gcGameMng.iMaxViewNum + 1 < gcPPMng.iLastViewNo) {
+        if (gcGameMng.iMaxViewNum < gcPPMng.iLastViewNo + 1) {
             gcGameMng.setGbmArg(gcGameMng.gbmChgViewBtnR, "setMainView", 1);      //Right
         }
         else {
@@ -97,7 +97,7 @@ public class Room5 : Room5Obj {
     #region Items
 
     private bool bChkItemName(string strItemName){
-        if (strItemName != string.Empty) {
+        if (strItemName == string.Empty) {
             return false;
         }
         else {

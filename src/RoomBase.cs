@@ -67,7 +67,7 @@ public class RoomBase : RoomBaseObj {
         else {
             gcGameMng.setGbmArg(gcGameMng.gbmChgViewBtnL, "setMainView", gcPPMng.iLastViewNo - 1);             //Left
         }
-        if (gcGameMng.iMaxViewNum + 1 < gcPPMng.iLastViewNo) {
+        if (gcGameMng.iMaxViewNum < gcPPMng.iLastViewNo + 1) {
             gcGameMng.setGbmArg(gcGameMng.gbmChgViewBtnR, "setMainView", 1);      //Right
         }
         else {
@@ -82,7 +82,7 @@ public class RoomBase : RoomBaseObj {
     #region Items
 
     private bool bChkItemName(string strItemName){
-        if (strItemName != string.Empty) {
+        if (strItemName == string.Empty) {
             return false;
         }
         else {

@@ -71,6 +71,7 @@ public class Room1Test : GameTest
 		Assert.True(shown(panel + "View2"));
 		Assert.False(shown(panel + "View1"));
 		Assert.Equal(2, pref("iLastViewNo"));
+		Assert.Equal(1, comp<GameBtnMng>(arrowR).intArgument);
 		Game.tap(arrowR);
 		Assert.True(shown(panel + "View1"));
 		Game.tap(arrowL);

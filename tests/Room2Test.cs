@@ -79,6 +79,7 @@ public class Room2Test : GameTest
 		Assert.True(shown(view2 + "Door"));
 		Assert.False(shown(panel + "View1"));
 		Assert.Equal(2, pref("iLastViewNo"));
+		Assert.Equal(1, comp<GameBtnMng>(arrowR).intArgument);
 		Game.tap(arrowR);
 		Assert.True(shown(panel + "View1"));
 		Assert.Equal(1, pref("iLastViewNo"));

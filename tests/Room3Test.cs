@@ -86,6 +86,7 @@ public class Room3Test : GameTest
 	{
 		enter();
 		Game.tap(arrowR);
+		Assert.Equal(1, comp<GameBtnMng>(arrowR).intArgument);
 		Game.tap(arrowR);
 		Assert.True(shown(panel + "View1") && !shown(panel + "View3"));
 		zoom("View1/DoorToilet", "DoorToilet");

@@ -6,6 +6,7 @@ public class Room5Test : GameTest
 {
 	const string stand = "UI Root (2D)/Panel/Zm/ZmStand/";
 	const string arrowL = "UI Root (2D)/Panel/Footer/ChgViewBtn/ChgViewBtnL";
+	const string arrowR = "UI Root (2D)/Panel/Footer/ChgViewBtn/ChgViewBtnR";
 
 	static string piece(int i) { return stand + "PuzzlePiece/Piece" + i; }
 
@@ -52,6 +53,7 @@ public class Room5Test : GameTest
 		Assert.False(shown(talk));
 		Assert.Equal("arrow_l_off", sprite(arrowL + "/Img"));
 		Assert.False(comp<BoxCollider>(arrowL).enabled);
+		Assert.Equal(1, comp<GameBtnMng>(arrowR).intArgument);
 
 		// the next entry plays neither the title nor the talk
 		Game.load("Room5");
@@ -197,6 +199,8 @@ public class Room5Test : GameTest
 		Game.send("Manager", "setRoomMove", "1");
 		Game.wait(1.5f);
 		Assert.Equal("Room5", Engine.strScene);
+		Assert.False(shown(panel + "NoCollision"));
+		Assert.True(comp<BoxCollider>(panel + "Header/Btn/Cloth").enabled);
 
 		PlayerPrefs.SetInt("iOpenRoomNo", 5);
 		Game.load("Room5");

@@ -94,12 +94,16 @@ public class StageSelectTest : GameTest
 		Assert.True(shown(panel + "Zm"));
 		Game.send(ui, "ctrlZmOut", "Any");
 		Assert.False(shown(panel + "Zm"));
+		Game.send(ui, "setMainView", "2");
+		Assert.Equal(1, comp<GameBtnMng>(panel + "Footer/ChgViewBtn/ChgViewBtnR").intArgument);
 
 		PlayerPrefs.DeleteAll();
 		Game.load("RoomTest");
 		Assert.Equal(3, pref("iLastRoomNo"));
 		Assert.True(shown(panel + "View2"));
 		Assert.False(shown(panel + "View1") || shown(panel + "View3"));
+		Game.send(ui, "setMainView", "3");
+		Assert.Equal(1, comp<GameBtnMng>(panel + "Footer/ChgViewBtn/ChgViewBtnR").intArgument);
 		clean();
 	}
 

@@ -75,6 +75,13 @@ public class TitleTest : GameTest
 
 		press(panel + "Collection(Clone)/CloseBtn", panel + "Collection(Clone)", "closeCollection");
 		Assert.Null(obj(panel + "Collection(Clone)"));
+
+		// the button also closes it, and opens it again after that
+		press(panel + "CollectionBtn", "Manager", "openCollection");
+		press(panel + "CollectionBtn", "Manager", "openCollection");
+		Assert.Null(obj(panel + "Collection(Clone)"));
+		press(panel + "CollectionBtn", "Manager", "openCollection");
+		Assert.NotNull(obj(panel + "Collection(Clone)"));
 		clean();
 	}
 
