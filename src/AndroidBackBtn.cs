@@ -6,18 +6,18 @@ using UnityEngine;
 public class AndroidBackBtn : MonoBehaviour
 {
 	private AdfurikunUtility		au;
-	private GameObject				Adfurikun;
+	private GameObject				goAdfurikun;
 	
 	// Use this for initialization
 	void Awake ()
 	{
 		// アフリクンオブジェクトの取得
-		Adfurikun	= GameObject.Find("AdfurikunUtility");
+		goAdfurikun	= GameObject.Find("AdfurikunUtility");
 		
 		// コンポーネントの取得.
-		au	= (AdfurikunUtility)Adfurikun.GetComponent("AdfurikunUtility");
+		au	= (AdfurikunUtility)goAdfurikun.GetComponent("AdfurikunUtility");
 		// インターステキシャル広告の表示.
-		au.showIntersAd(Adfurikun, 0);
+		au.showIntersAd(goAdfurikun, 0);
 	}
 	
 	void Update ()

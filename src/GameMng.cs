@@ -101,7 +101,7 @@ public class GameMng : GameBaseMng {
 			if (bActive) {
 				// Zoom and zoom-item views use the X sprite on both arrows, so the off sprite must
 				// match the current mode as well.
-				if ((bZm || bZmItem)) {
+				if (bZm || bZmItem) {
 					uisImgChgViewBtnL.spriteName = "arrow_x";
 					uisImgChgViewBtnR.spriteName = "arrow_x";
 				} else {
@@ -109,7 +109,7 @@ public class GameMng : GameBaseMng {
 					uisImgChgViewBtnR.spriteName = "arrow_r";
 				}
 			} else {
-				if ((bZm || bZmItem)) {
+				if (bZm || bZmItem) {
 					uisImgChgViewBtnL.spriteName = "arrow_x_off";
 					uisImgChgViewBtnR.spriteName = "arrow_x_off";
 				} else {
@@ -151,7 +151,7 @@ public class GameMng : GameBaseMng {
 				if (gcPPMng.iLastRoomNo == 5 || gcPPMng.iLastRoomNo == 4) {
 					setFooterBtnActive (true);
 					// 5と4の場合は中央ボタン以外は見えなくする
-					if ((bZm || bZmItem)) {
+					if (bZm || bZmItem) {
 						setFooterBtnActive (true);
 					} else {
 						setFooterRoomChangeBtnNonActive ();
@@ -477,18 +477,16 @@ public class GameMng : GameBaseMng {
 				// ここで操作不能にしておく
 				goNoCollision.gameObject.SetActive (true);
 				setFooterBtnActive (false);
-				var messageBox56 = new string[]{"100", "11"};
-				gcTalkMng.setIdolFullBodyTalk (messageBox56);
+				gcTalkMng.setIdolFullBodyTalk (new string[]{"100", "11"});
 			} else {
-				var messageBox57 = new string[]{"100", "14"};
-				gcTalkMng.setIdolFullBodyTalk (messageBox57);
+				gcTalkMng.setIdolFullBodyTalk (new string[]{"100", "14"});
 			}
 
 			// エンディングプレ画面のみ、姿勢が悪くならないよう、０度に修正する
 			if (bEndingPreCollection) {
-				GameObject goUiRoot = GameObject.Find ("UI Root (2D)");
-				EndingPre scEndingPre = goUiRoot.GetComponent<EndingPre>();
-				scEndingPre.animView1.enabled = false;
+				GameObject goUIRoot = GameObject.Find ("UI Root (2D)");
+				EndingPre gcEndingPre = goUIRoot.GetComponent<EndingPre>();
+				gcEndingPre.animView1.enabled = false;
 			}
 		
 		} else {
@@ -513,9 +511,9 @@ public class GameMng : GameBaseMng {
 
 				// エンディングプレ画面のみ、姿勢を元に戻す
 				if (bEndingPreCollection) {
-					GameObject goUiRoot = GameObject.Find ("UI Root (2D)");
-					EndingPre scEndingPre = goUiRoot.GetComponent<EndingPre>();
-					scEndingPre.animView1.enabled = true;
+					GameObject goUIRoot = GameObject.Find ("UI Root (2D)");
+					EndingPre gcEndingPre = goUIRoot.GetComponent<EndingPre>();
+					gcEndingPre.animView1.enabled = true;
 				}
 
 				setFooterBtnActive (true);
@@ -536,10 +534,9 @@ public class GameMng : GameBaseMng {
 		gcPPMng.setPPCollectionGet (strCollectionName);
 
 		// ズームインしたまま次の部屋に移動した場合用
-		var messageBox53 = new string[]{"0", "all"};
 		// Any item zoom is closed first, so taking an item while zoomed in does not carry that
 		// zoom into the next room.
-		gcItemMng.ctrlZmItemOut (messageBox53);
+		gcItemMng.ctrlZmItemOut (new string[]{"0", "all"});
 
 		// 獲得したので新着マークを表示
 		uisimgHeaderBtnCloth.spriteName = "btn_cos_new";
@@ -604,8 +601,7 @@ public class GameMng : GameBaseMng {
 			GameObject goTiaraArea = goView1.transform.FindChild("Tiara").gameObject;
 			Destroy (goTiaraArea);
 			gcTalkMng.setIdolBalloonTalkEnd();
-			var messageBox54 = new string[]{"5", "5"};
-			gcTalkMng.setIdolBalloonTalk (messageBox54);
+			gcTalkMng.setIdolBalloonTalk (new string[]{"5", "5"});
 			break;
 		case "Ring":
 			//　リングの削除

@@ -960,7 +960,7 @@ public class TalkMng : MonoBehaviour {
 		gcGameMng.goNoCollision.gameObject.SetActive(true);
 		gcGameMng.goIdolTalk.gameObject.SetActive(true);
 		gcGameMng.goImgIdolTalkBalloon.gameObject.SetActive(true);
-		// Set by hand because line 864 returned before the shared appear block.
+		// Set by hand because line 26 of setIdolBalloonTalk returned before the shared appear block.
 		gcGameMng.bIdolBalloonAppear = true;
 
 		gcGameMng.goIdolTalkFace.SetActive(true);
@@ -1043,11 +1043,8 @@ public class TalkMng : MonoBehaviour {
 	{
 		// Same argument contract as setIdolBalloonTalk: two integer strings, room or ending number
 		// and then scenario. A bad entry throws before any state changes.
-		string strArgument0 = strarrArgument[0];
-		string strArgument1 = strarrArgument[1];
-
-		int iIdolChara = int.Parse(strArgument0);
-		int iIdolScenario = int.Parse(strArgument1);
+		int iIdolChara = int.Parse(strarrArgument[0]);
+		int iIdolScenario = int.Parse(strarrArgument[1]);
 
 		// END会話の場合、最後の会話で呼び出されるので呼び出しの判定を行う
 		if (iIdolChara == 502)
