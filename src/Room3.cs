@@ -138,17 +138,15 @@ public class Room3 : Room3Obj {
 				
 				switch(i) {
 				case 0:
-					double dx = System.Math.Round((System.Double)acceleration.x, 3);
+					double dx = System.Math.Round(acceleration.x, 3);
 					text = string.Format("accel-X:{0} is {1} Num", dx, iShakeNum);
 					break;
 				case 1:
-					text = string.Format("accel-Y:{0}", System.Math.Round((System.Double)acceleration.y, 3));
+					text = string.Format("accel-Y:{0}", System.Math.Round(acceleration.y, 3));
 					break;
 				case 2:
-					text = string.Format("accel-Z:{0}", System.Math.Round((System.Double)acceleration.z, 3));
+					text = string.Format("accel-Z:{0}", System.Math.Round(acceleration.z, 3));
 					break;
-				default:
-					throw new System.InvalidOperationException();
 				}
 				
 				// 表示テキスト
@@ -223,13 +221,13 @@ public class Room3 : Room3Obj {
 	/// <returns>チェック結果</returns>
 	private bool bChkItemName(string strItemName) {
 		
-		bool bChkItemName = true;
+		bool bResult = true;
 		
 		if (strItemName == string.Empty) {
-			bChkItemName = false;
+			bResult = false;
 		}
 		
-		return bChkItemName;
+		return bResult;
 	}
 
 	/// <summary>
@@ -424,9 +422,9 @@ public class Room3 : Room3Obj {
 	/// </summary>
 	private void ctrlRoom3View3Door() {
 
-		// The door opens only while iview3DoorState is 0. The knob is then rewired to move to room
+		// The door opens only while iView3DoorState is 0. The knob is then rewired to move to room
 		// 2, and gimmick 4 is saved.
-		if (iview3DoorState == 0) {
+		if (iView3DoorState == 0) {
 			AudioManager.instance.playSE ("doorOpen");
 			uisImgDoor.spriteName = "tuuro_d_door2";
 			gcGameMng.setGbmArg (gbmDoorKnob, "setRoomMove", 2, string.Empty, true);
@@ -454,15 +452,15 @@ public class Room3 : Room3Obj {
 	/// ドアネジ取り外し処理
 	/// Room3_ZoomDoorScrew
 	/// </summary>
-	/// <param name="iScrewno">ネジNO：add</param>
-	private void outRoom3Screw(int iScrewno) {
+	/// <param name="iScrewNo">ネジNO：add</param>
+	private void outRoom3Screw(int iScrewNo) {
 		
 		AudioManager.instance.playSE ("commonClick");
 		
 		// Screws come off only while the Driver item is selected. A screw number outside 1 to 4
 		// changes nothing.
 		if (gcItemMng.chkTargetItemChoice ("Driver")) {
-			switch (iScrewno) {
+			switch (iScrewNo) {
 			case 1:
 				goScrew1.SetActive (false);
 				iOutScrewNum++;
@@ -491,8 +489,8 @@ public class Room3 : Room3Obj {
 				
 				// All@ドライバー消滅
 				GameObject goIcon = gcGameMng.goItemIcon.transform.FindChild("IconDriver(Clone)").gameObject;
-				GameBtnMng gcGameCost = goIcon.GetComponent<GameBtnMng>();
-				gcItemMng.setItemCost(goIcon, gcGameCost);
+				GameBtnMng gbmIcon = goIcon.GetComponent<GameBtnMng>();
+				gcItemMng.setItemCost(goIcon, gbmIcon);
 			}
 			
 		}
@@ -571,8 +569,8 @@ public class Room3 : Room3Obj {
 		
 			// All@雑誌消滅
 			GameObject goIcon = gcGameMng.goItemIcon.transform.FindChild("IconMagazine(Clone)").gameObject;
-			GameBtnMng gcGameCost = goIcon.GetComponent<GameBtnMng>();
-			gcItemMng.setItemCost(goIcon, gcGameCost);
+			GameBtnMng gbmIcon = goIcon.GetComponent<GameBtnMng>();
+			gcItemMng.setItemCost(goIcon, gbmIcon);
 		}
 	}
 	
@@ -588,14 +586,14 @@ public class Room3 : Room3Obj {
 		if (gcPPMng.iGimmickClear3_5 == 1) {
 			AudioManager.instance.playSE ("doorOpen");
 			if (gcPPMng.iOpenRoomNo < 4) {
-				gcGameMng.setGbmArg (gbmDoorToiletOpen, "setRoomClear", 3, string.Empty, true);	// 未開放Room
+				gcGameMng.setGbmArg (gbmDoorToiletOpen, "setRoomClear", iRoomNo, string.Empty, true);	// 未開放Room
 			} else {
 				gcGameMng.setGbmArg (gbmDoorToiletOpen, "setRoomMove", 4, string.Empty, true);	// 次に行ける場所
 			}
 		} else {
 			AudioManager.instance.playSE ("doorOpen");
 			gcPPMng.setPPGimmickClear (5, true, iRoomNo);
-			gcGameMng.setGbmArg (gbmDoorToiletOpen, "setRoomClear", 3, string.Empty, true);
+			gcGameMng.setGbmArg (gbmDoorToiletOpen, "setRoomClear", iRoomNo, string.Empty, true);
 		}
 	}
 	
@@ -1120,8 +1118,8 @@ public class Room3 : Room3Obj {
 
 		// All@サングラス消滅
 		GameObject goIcon = gcGameMng.goItemIcon.transform.FindChild("IconSunglasses(Clone)").gameObject;
-		GameBtnMng gcGameCost = goIcon.GetComponent<GameBtnMng>();
-		gcItemMng.setItemCost(goIcon, gcGameCost);
+		GameBtnMng gbmIcon = goIcon.GetComponent<GameBtnMng>();
+		gcItemMng.setItemCost(goIcon, gbmIcon);
 
 		// ギミック処理
 		gcPPMng.setPPGimmickClear (8, true, iRoomNo);
@@ -1176,12 +1174,11 @@ public class Room3 : Room3Obj {
 			gcTalkMng.setIdolBalloonTalkEnd ();
 		}
 		
-		int getQuizIdx = 0;
 		// Drawing removes the question from the pool, so none repeat in a run. Five draws from 15
 		// never empty the pool. The sprite name uses two digits, for example 7 becomes
 		// "doortext07".
-		getQuizIdx = Random.Range(0, QuizList.Count);
-		iQuizNo = QuizList[getQuizIdx];
+		int iQuizIdx = Random.Range(0, QuizList.Count);
+		iQuizNo = QuizList[iQuizIdx];
 		QuizList.Remove (iQuizNo);
 		uisImgZmQuizPanelDisplay.spriteName = "tuuro_b_zoom_doortext" + iQuizNo.ToString ("00");				// 画像切り替え
 		

@@ -15,9 +15,9 @@ public class Room3Obj : MonoBehaviour {
 	protected AnimMng gcAnimMng;
 
 	/// <summary>
-	/// Stores the door state for the third view. It is not read in the code shown.
+	/// Stores the door state for the third view.
 	/// </summary>
-	protected int iview3DoorState;
+	protected int iView3DoorState;
 
 	// ローカル変数
 	protected int iOutScrewNum;		// 取り外所望のネジ箇所
