@@ -109,9 +109,9 @@ public class ItemMng : MonoBehaviour {
 	public void setItemIconActive(bool bActive){
 		// Disabling the BoxCollider, not the object, keeps the icons visible while NGUI stops
 		// routing clicks to them.
-		GameObject[] goUISkirtArr = GameObject.FindGameObjectsWithTag("ItemIcon");
-		for(int i=0; i<goUISkirtArr.Length; i++) {
-			BoxCollider bcImgItemBtnSetObj = goUISkirtArr[i].GetComponent<BoxCollider>();
+		GameObject[] goItemIconArr = GameObject.FindGameObjectsWithTag("ItemIcon");
+		for(int i=0; i<goItemIconArr.Length; i++) {
+			BoxCollider bcImgItemBtnSetObj = goItemIconArr[i].GetComponent<BoxCollider>();
 			bcImgItemBtnSetObj.enabled = bActive;
 		}
 	}
@@ -122,9 +122,9 @@ public class ItemMng : MonoBehaviour {
 	/// reset by mistake.
 	/// </summary>
 	public void setItemIconChoiceInit(){
-		GameObject[] goUISkirtArr = GameObject.FindGameObjectsWithTag("ItemIcon");
-		for(int i=0; i<goUISkirtArr.Length; i++) {
-			GameBtnMng gbmTarget =goUISkirtArr[i].GetComponent<GameBtnMng>();
+		GameObject[] goItemIconArr = GameObject.FindGameObjectsWithTag("ItemIcon");
+		for(int i=0; i<goItemIconArr.Length; i++) {
+			GameBtnMng gbmTarget =goItemIconArr[i].GetComponent<GameBtnMng>();
 			if(gbmTarget.intArgument != 0){
 				gcGameMng.setGbmArg(gbmTarget, "setItemChoiceOn", gbmTarget.intArgument, gbmTarget.strArgument, true);
 				// Slot numbers are 1-based and iArrItemChoice is 0-based, so slot 3 maps to index
@@ -333,21 +333,18 @@ public class ItemMng : MonoBehaviour {
 			// ZmItemMicHead.
 			Destroy( gcGameMng.goZmItem.transform.FindChild("ZmItemMic(Clone)").gameObject);//マイクのZM削除
 			
-			string[] strarrArgument_MicHead = {"0", "all"};
-			ctrlZmItemOut(strarrArgument_MicHead);
+			ctrlZmItemOut(new string[]{"0", "all"});
 			break;
 		case "Battery":
 			Destroy( gcGameMng.goZmItem.transform.FindChild("ZmItem" + strItemName + "(Clone)").gameObject);//アイテムのZM削除
 			gcTalkMng.setIdolFullBodyTalkEnd(101);
-			string[] strarrArgument_Battery = {"0", "all"};
-			ctrlZmItemOut(strarrArgument_Battery);
+			ctrlZmItemOut(new string[]{"0", "all"});
 			break;
 		default:
 			// This assumes the pickup was made from its own close-up: FindChild returns null for a
 			// missing clone, and reading .gameObject on it then throws.
 			Destroy( gcGameMng.goZmItem.transform.FindChild("ZmItem" + strItemName + "(Clone)").gameObject);//アイテムのZM削除
-			string[] strarrArgument_default = {"0", "all"};
-			ctrlZmItemOut(strarrArgument_default);
+			ctrlZmItemOut(new string[]{"0", "all"});
 			break;
 		}
 		
@@ -569,8 +566,8 @@ public class ItemMng : MonoBehaviour {
 			break;
 		case "Ring":
 			// The Ring close-up pauses game time, which also stalls the WaitForSeconds coroutines
-			// in this class, and turns off the footer buttons. The code shown here never restores
-			// time.
+			// in this class, and turns off the footer buttons. Closing the collection that the ring
+			// opens restores time.
 			Time.timeScale = 0;
 			gcGameMng.setFooterBtnActive(false);
 			break;
@@ -698,8 +695,7 @@ public class ItemMng : MonoBehaviour {
 		setItemIconBg(false, iNo);
 		
 		// ZmItem削除
-		string[] strarrArgument2 = {"0", strName};
-		ctrlZmItemOut(strarrArgument2);
+		ctrlZmItemOut(new string[]{"0", strName});
 		
 		// 当たり判定を変更
 		GameObject goTarget = gcGameMng.goItemIcon.transform.FindChild("Icon" + strName + "(Clone)").gameObject;
@@ -784,14 +780,14 @@ public class ItemMng : MonoBehaviour {
 			break;
 		case "LunchBox":
 			GameObject goLunchBox	= gcGameMng.goZmItem.transform.FindChild("ZmItem" + strName + "(Clone)").gameObject;
-			BoxCollider bc2			= goLunchBox.GetComponent<BoxCollider>();
+			BoxCollider bcLunchBox	= goLunchBox.GetComponent<BoxCollider>();
 			GameBtnMng gbmLunchBox	= goLunchBox.GetComponent<GameBtnMng>();
 			
 			//ZmItemのほうの画像
 			GameObject goImg		= goLunchBox.transform.FindChild("Img").gameObject;
 			UISprite uisImg			= goImg.GetComponent<UISprite>();
 			// The lunch box close-up stays clickable so it can be opened and eaten from.
-			bc2.enabled = true;
+			bcLunchBox.enabled = true;
 			
 			//フッターアイテムアイコンのほうの画像
 			GameObject goOBJItemIcon	= gcGameMng.goItemIcon.transform.FindChild("Icon" + strName + "(Clone)").gameObject;
@@ -814,14 +810,14 @@ public class ItemMng : MonoBehaviour {
 			break;
 		case "Mic":
 			GameObject goMic = gcGameMng.goZmItem.transform.FindChild("ZmItem" + strName + "(Clone)").gameObject;
-			GameBtnMng gbmTarget4 = goMic.GetComponent<GameBtnMng>();
+			GameBtnMng gbmMic = goMic.GetComponent<GameBtnMng>();
 			
-			GameObject goImg3 = goMic.transform.FindChild("Img").gameObject;
-			UISprite uisImg3 = goImg3.GetComponent<UISprite>();
+			GameObject goImgMic = goMic.transform.FindChild("Img").gameObject;
+			UISprite uisImgMic = goImgMic.GetComponent<UISprite>();
 			// The mic always restarts at its first image when its close-up opens.
 			iMicState = 1;
-			uisImg3.spriteName = "tuuro_item_mic1";
-			gcGameMng.setGbmArg(gbmTarget4, "ctrlZmItemAct", 0, strName,  true);
+			uisImgMic.spriteName = "tuuro_item_mic1";
+			gcGameMng.setGbmArg(gbmMic, "ctrlZmItemAct", 0, strName,  true);
 			break;
 		case "Magazine":
 			break;
@@ -921,11 +917,11 @@ public class ItemMng : MonoBehaviour {
 					gcPPMng.setPPItemIndividualState(strItemName, 3);
 					
 					// フッターの電池を削除
-					GameObject goTarget2 = gcGameMng.goItemIcon.transform.FindChild("IconBattery(Clone)").gameObject;
-					GameBtnMng gbmTarget2 = goTarget2.GetComponent<GameBtnMng>();
+					GameObject goBatteryIcon = gcGameMng.goItemIcon.transform.FindChild("IconBattery(Clone)").gameObject;
+					GameBtnMng gbmBatteryIcon = goBatteryIcon.GetComponent<GameBtnMng>();
 					// The battery icon is used up before the event flag is saved, so its slot is
 					// free on the next getItemNo.
-					setItemCost(goTarget2, gbmTarget2);
+					setItemCost(goBatteryIcon, gbmBatteryIcon);
 					
 					//マップ１の無線寺のイベント条件達成
 					gcPPMng.setPPGimmickClear(100, true, 1);
@@ -969,7 +965,7 @@ public class ItemMng : MonoBehaviour {
 			break;
 		case "LunchBox":
 			GameObject goLunchBox	= gcGameMng.goZmItem.transform.FindChild("ZmItem" + strItemName + "(Clone)").gameObject;
-			BoxCollider bc2			= goLunchBox.GetComponent<BoxCollider>();
+			BoxCollider bcLunchBox	= goLunchBox.GetComponent<BoxCollider>();
 			
 			//ZmItemアイテムのほうの画像
 			GameObject goImg		= goLunchBox.transform.FindChild("Img").gameObject;
@@ -1008,20 +1004,20 @@ public class ItemMng : MonoBehaviour {
 				
 				
 				// フッターの箸を削除
-				GameObject goTarget2 = gcGameMng.goItemIcon.transform.FindChild("IconChopStick(Clone)").gameObject;
-				GameBtnMng gbmTarget2 = goTarget2.GetComponent<GameBtnMng>();
+				GameObject goChopStickIcon = gcGameMng.goItemIcon.transform.FindChild("IconChopStick(Clone)").gameObject;
+				GameBtnMng gbmChopStickIcon = goChopStickIcon.GetComponent<GameBtnMng>();
 				
-				// The state is saved before setItemCost destroys the chopsticks icon. goTarget2 is
-				// looked up beforehand, so the icon must exist: reaching state 2 required the
+				// The state is saved before setItemCost destroys the chopsticks icon. goChopStickIcon
+				// is looked up beforehand, so the icon must exist: reaching state 2 required the
 				// chopsticks to be selected.
 				gcPPMng.setPPItemIndividualState(strItemName, 3);
 				//食べた後、食べかけの弁当に
 				uisImg.spriteName = "gakuya_item_lunch3";
 				//当たり判定オフ
-				bc2.enabled = false;
+				bcLunchBox.enabled = false;
 				uisImgIcon.spriteName = "gakuya_itemicon_lunch3";
 				
-				setItemCost(goTarget2, gbmTarget2);
+				setItemCost(goChopStickIcon, gbmChopStickIcon);
 				
 				gcPPMng.setPPGimmickClear(2, true, 2);
 				
@@ -1033,8 +1029,8 @@ public class ItemMng : MonoBehaviour {
 		case "Magazine":
 			GameObject goMagazine	= gcGameMng.goZmItem.transform.FindChild("ZmItem" + strItemName + "(Clone)").gameObject;
 			BoxCollider bc			= goMagazine.GetComponent<BoxCollider>();
-			GameObject goImg2		= goMagazine.transform.FindChild("Img").gameObject;
-			UISprite uisImg2		= goImg2.GetComponent<UISprite>();
+			GameObject goImgPage	= goMagazine.transform.FindChild("Img").gameObject;
+			UISprite uisImgPage		= goImgPage.GetComponent<UISprite>();
 			// Magazine pages loop 1 → 2 → 3 → 1. On pages 1 and 2 every button and the collider
 			// are off until scMagazineTurn turns the collider back on after 0.5 s. Page 3 goes
 			// straight back to page 1 without a pause.
@@ -1045,7 +1041,7 @@ public class ItemMng : MonoBehaviour {
 				
 				AudioManager.instance.playSE("paper");
 				iMagazineState = 2;
-				uisImg2.spriteName = "gakuya_item_magazine2";
+				uisImgPage.spriteName = "gakuya_item_magazine2";
 				bc.enabled = false;
 				
 				//ターンするタイミングを遅らせるコルーチン
@@ -1057,7 +1053,7 @@ public class ItemMng : MonoBehaviour {
 				AudioManager.instance.playSE("paper");
 				iMagazineState = 3;
 				bc.enabled = false;
-				uisImg2.spriteName = "gakuya_item_magazine3";
+				uisImgPage.spriteName = "gakuya_item_magazine3";
 				
 				//ターンするタイミングを遅らせるコルーチン
 				StartCoroutine( scMagazineTurn(2, bc) );
@@ -1065,29 +1061,29 @@ public class ItemMng : MonoBehaviour {
 			case 3:
 				AudioManager.instance.playSE("paper");
 				iMagazineState = 1;
-				uisImg2.spriteName = "gakuya_item_magazine1";
+				uisImgPage.spriteName = "gakuya_item_magazine1";
 				break;
 			}
 			break;
 		case "Mic":
 			GameObject goMic = gcGameMng.goZmItem.transform.FindChild("ZmItem" + strItemName + "(Clone)").gameObject;
-			GameBtnMng gbmTarget4 = goMic.GetComponent<GameBtnMng>();
+			GameBtnMng gbmMic = goMic.GetComponent<GameBtnMng>();
 			
-			GameObject goImg3 = goMic.transform.FindChild("Img").gameObject;
-			UISprite uisImg3 = goImg3.GetComponent<UISprite>();
+			GameObject goImgMic = goMic.transform.FindChild("Img").gameObject;
+			UISprite uisImgMic = goImgMic.GetComponent<UISprite>();
 			switch(iMicState){
 			case 1:
 				AudioManager.instance.playSE("commonClick");
 				iMicState = 2;
-				uisImg3.spriteName = "tuuro_item_mic2";
+				uisImgMic.spriteName = "tuuro_item_mic2";
 				break;
 			case 2:
 				AudioManager.instance.playSE("commonClick");
 				iMicState = 3;
-				uisImg3.spriteName = "tuuro_item_mic3";
+				uisImgMic.spriteName = "tuuro_item_mic3";
 				
 				//マイクを台の上に置いた
-				gcGameMng.setGbmArg(gbmTarget4, "getItemCommon", 0, "MicHead",  true);
+				gcGameMng.setGbmArg(gbmMic, "getItemCommon", 0, "MicHead",  true);
 				break;
 			}
 			break;
