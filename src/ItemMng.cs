@@ -566,8 +566,8 @@ public class ItemMng : MonoBehaviour {
 			break;
 		case "Ring":
 			// The Ring close-up pauses game time, which also stalls the WaitForSeconds coroutines
-			// in this class, and turns off the footer buttons. Closing the collection that the ring
-			// opens restores time.
+			// in this class, and turns off the footer buttons. Nothing in this class restores time;
+			// closing the collection that the ring opens does.
 			Time.timeScale = 0;
 			gcGameMng.setFooterBtnActive(false);
 			break;
