@@ -591,13 +591,13 @@ public class Colecction : MonoBehaviour
 		// Taps on the spawned item are forwarded to this object through goTarget.
 		GameBtnMng gbmZmItem = goZmItemBtn.GetComponent<GameBtnMng>();
 		GameObject goZmItemImg = goZmItemBtn.transform.FindChild("Img").gameObject;
-		UISprite uispZmItemImg = goZmItemImg.GetComponent<UISprite>();
+		UISprite uisZmItemImg = goZmItemImg.GetComponent<UISprite>();
 		// Scale is reset after reparenting so the item keeps unit size under this object.
 		goZmItemBtn.transform.parent = gameObject.transform;
 		goZmItemBtn.transform.localScale = new Vector3(1F,1F,1F);
 		gbmZmItem.goTarget = gameObject;
 		// Fixed depth sets draw order against the other widgets in the panel.
-		uispZmItemImg.depth = 551 ; //なし
+		uisZmItemImg.depth = 551 ; //なし
 		
 	}
 	
@@ -611,11 +611,11 @@ public class Colecction : MonoBehaviour
 		gcGameMng.bZmItem = false;
 		
 		//エフェクト消滅
-		GameObject[] goCollectionZmItem = GameObject.FindGameObjectsWithTag ("ZmCollectionItem");
+		GameObject[] goCollectionZmItemArr = GameObject.FindGameObjectsWithTag ("ZmCollectionItem");
 		// Destroys every tagged object in the scene, not only this screen's children.
-		foreach ( GameObject goCollectionZmItem2 in goCollectionZmItem )
+		foreach ( GameObject goCollectionZmItem in goCollectionZmItemArr )
 		{
-			Destroy( goCollectionZmItem2 );
+			Destroy( goCollectionZmItem );
 		}
 		
 		//アイテム詳細背景

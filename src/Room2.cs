@@ -109,9 +109,7 @@ public class Room2 : Room2Obj
 	{
 		gcItemMng.setOffItemIconChoiceOtherBg(0);
 		gcItemMng.setItemIconChoiceInit();
-		string[] ua = new string[] {"0","all"};
-		// The "0" and "all" pair is handed to ctrlZmItemOut as one string array.
-		gcItemMng.ctrlZmItemOut(ua);
+		gcItemMng.ctrlZmItemOut(new string[] {"0","all"});
 	}
 
 	

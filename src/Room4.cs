@@ -241,8 +241,8 @@ public class Room4 : Room4Obj {
 				// Assumes the toilet key icon exists in the item bar whenever it is selected.
 				// FindChild returning null would throw here.
 				GameObject goTemp = gcGameMng.goItemIcon.transform.FindChild( "IconToiletKey(Clone)" ).gameObject;
-				GameBtnMng gcTemp = goTemp.GetComponent<GameBtnMng>();
-				gcItemMng.setItemCost( goTemp, gcTemp );
+				GameBtnMng gbmTemp = goTemp.GetComponent<GameBtnMng>();
+				gcItemMng.setItemCost( goTemp, gbmTemp );
 				gcPPMng.setPPGimmickClear( 3, true, 4 );
 			}
 			AudioManager.instance.playSE( "doorOpen" );
@@ -331,8 +331,7 @@ public class Room4 : Room4Obj {
 			// Prefix check. After each digit the input must match the same-length start of the
 			// word, otherwise it restarts. The wrong digit itself is discarded, so 2,3,2 leaves an
 			// empty buffer, not "2".
-			string strTemp = strTSwitchWord.Substring( 0, strTSwitchText.Length );
-			if( strTemp != strTSwitchText ) {
+			if( strTSwitchWord.Substring( 0, strTSwitchText.Length ) != strTSwitchText ) {
 				strTSwitchText = string.Empty;
 			}
 		}
@@ -380,8 +379,8 @@ public class Room4 : Room4Obj {
 		goImgItemSetStep.SetActive( true );
 		bcCeilingPanel.enabled = true;
 		GameObject goTemp = gcGameMng.goItemIcon.transform.FindChild( "IconStep(Clone)" ).gameObject;
-		GameBtnMng gcTemp = goTemp.GetComponent<GameBtnMng>();
-		gcItemMng.setItemCost( goTemp, gcTemp );
+		GameBtnMng gbmTemp = goTemp.GetComponent<GameBtnMng>();
+		gcItemMng.setItemCost( goTemp, gbmTemp );
 		// Saved as gimmick 4. objStart replays the same collider and visual state on load.
 		gcPPMng.setPPGimmickClear( 4, true, 4 );
 		StartCoroutine( "scSetStep" );
@@ -403,10 +402,10 @@ public class Room4 : Room4Obj {
 		AudioManager.instance.playSE( "commonClick" );
 		// argumentArr is {dial number as text, "Up" or "Down"}. A non-numeric first element makes
 		// int.Parse throw.
-		int iArr0 = int.Parse( argumentArr[ 0 ] );
-		string strArr1 = argumentArr[ 1 ];
-		if( strArr1 == "Up" ) {
-			switch( iArr0 ) {
+		int iDialNo = int.Parse( argumentArr[ 0 ] );
+		string strDirection = argumentArr[ 1 ];
+		if( strDirection == "Up" ) {
+			switch( iDialNo ) {
 				case 1:
 					// Up wraps from the max back to 1, e.g. 6 -> 1. Down wraps from 1 to the max,
 					// so every dial cycles through 1..6.
@@ -434,8 +433,8 @@ public class Room4 : Room4Obj {
 					uisImgZmCPanelOnlyDisplay3.spriteName = "toilet_a_ceilingmark" + iCPanelPwInput3.ToString();
 					break;
 			}
-		} else if( strArr1 == "Down" ) {
-			switch( iArr0 ) {
+		} else if( strDirection == "Down" ) {
+			switch( iDialNo ) {
 				case 1:
 					if( iCPanelPwInput1 <= 1 ) {
 						iCPanelPwInput1 = iCPanelPwMaxNum;
