@@ -28,13 +28,13 @@ public class EndingRanktDelegate : MonoBehaviour {
 		gcTalkMng = goManager.GetComponent<TalkMng>();
 		
 		//プレイを押せるように
-		EventDelegate.Set( twaObj.onFinished, new EventDelegate.Callback (onFinishTweenPosition));
+		EventDelegate.Set( twaObj.onFinished, new EventDelegate.Callback (onFinishTweenAlpha));
 		
 		
 	}
 	
 	//終わったら操作可能に
-	public void onFinishTweenPosition()
+	public void onFinishTweenAlpha()
 	{
 		// Requires an Ending component on "UI Root (2D)".
 		goUIRoot.GetComponent<Ending>().bcRank.enabled = true;

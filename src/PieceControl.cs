@@ -34,8 +34,7 @@ public class PieceControl : MonoBehaviour {
         // Int Random.Range excludes the max, so this is 1..4 quarter turns; 4 means -360 degrees,
         // i.e. upright.
         iShufleRotateNum = Random.Range(1, 5);
-        int iRotLotate = iShufleRotateNum * -90;
-		gameObject.transform.rotation = Quaternion.Euler(0, 0, iRotLotate);
+		gameObject.transform.rotation = Quaternion.Euler(0, 0, iShufleRotateNum * -90);
 	}
 	
 	void OnDrag (Vector2 delta) {
@@ -43,7 +42,7 @@ public class PieceControl : MonoBehaviour {
 			uisObj.depth = 104;
 			
 			Vector2 v2CurrentPos      = UICamera.lastTouchPosition;
-            Vector2 v2NewPosition = (Vector2)UICamera.currentCamera.ScreenToWorldPoint(v2CurrentPos);
+            Vector2 v2NewPosition = UICamera.currentCamera.ScreenToWorldPoint(v2CurrentPos);
             
 	        transform.position = new Vector3(v2NewPosition.x, v2NewPosition.y, transform.position.z);
 		}

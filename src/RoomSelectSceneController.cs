@@ -42,33 +42,33 @@ public class RoomSelectSceneController : MonoBehaviour {
         int offsetRoomNum = 0;
         bool isOpen = false;
 
-        GameObject youtOpenBtn = (GameObject)Resources.Load ("Prefabs/RoomSelectScene/OpenButton", typeof(GameObject));
-        GameObject youtCloseBtn = (GameObject)Resources.Load ("Prefabs/RoomSelectScene/CloseButton", typeof(GameObject));
+        GameObject goOpenBtn = (GameObject)Resources.Load ("Prefabs/RoomSelectScene/OpenButton", typeof(GameObject));
+        GameObject goCloseBtn = (GameObject)Resources.Load ("Prefabs/RoomSelectScene/CloseButton", typeof(GameObject));
         for(int i = 1;i <= roomSelectScrolPageNum; i++){
 
             if (i >= 2) {
-                // Page 2 numbering continues from page 1, so slot c2 on page 2 is stage c2 + 15.
+                // Page 2 numbering continues from page 1, so slotNum on page 2 is stage slotNum + 15.
                 offsetRoomNum = (i - 1) * pageViewRoomNum;
             }
 
-            for (int c2 = 1; c2 <= pageViewRoomNum; c2++) {
-                roomNum = c2 + offsetRoomNum;
+            for (int slotNum = 1; slotNum <= pageViewRoomNum; slotNum++) {
+                roomNum = slotNum + offsetRoomNum;
 
                 // Only stages 1 to 10 get a button. Slots above 10 stay empty, which leaves page 2
                 // (stages 16 to 30) blank.
                 if (roomNum <= 10) {
 
                     //ClearStageNumに応じて表示ボタンを変更
-                    GameObject youtOpenBtnInstance;
+                    GameObject goStageBtn;
                     // A stage opens when it is released and at most one past the last cleared
                     // stage. For example, with 3 cleared, stages 1 to 4 open.
                     if (roomNum <= GameinfoScript.iReleaseStageNum && roomNum <= tmpClearStageNum + 1) {
                         isOpen = true;
-                        youtOpenBtnInstance = (GameObject)Object.Instantiate (youtOpenBtn, base.transform.position,
+                        goStageBtn = (GameObject)Object.Instantiate (goOpenBtn, base.transform.position,
                      base.transform.rotation);
                     } else {
                         isOpen = false;
-                        youtOpenBtnInstance = (GameObject)Object.Instantiate (youtCloseBtn, base.transform.position,
+                        goStageBtn = (GameObject)Object.Instantiate (goCloseBtn, base.transform.position,
                      base.transform.rotation);
                     }
                     
@@ -77,10 +77,10 @@ public class RoomSelectSceneController : MonoBehaviour {
                     // is set, so the position is relative to that grid.
                     switch(i){
                         case 1:
-                            youtOpenBtnInstance.transform.parent = ScrolItemGrid1.transform;
+                            goStageBtn.transform.parent = ScrolItemGrid1.transform;
                             break;
                         case 2:
-                            youtOpenBtnInstance.transform.parent = ScrolItemGrid2.transform;
+                            goStageBtn.transform.parent = ScrolItemGrid2.transform;
                             break;
                         default:
                             break;
@@ -89,67 +89,67 @@ public class RoomSelectSceneController : MonoBehaviour {
 
                     // Three columns 180 apart and rows 120 apart. Slot n sits at column (n-1)%3,
                     // row (n-1)/3; for example, slot 5 gives (180, -120).
-                    switch(c2){
+                    switch(slotNum){
                         case 1:
-                            youtOpenBtnInstance.transform.localPosition = new Vector3(0,0,-500);
+                            goStageBtn.transform.localPosition = new Vector3(0,0,-500);
                             break;
                         case 2:
-                            youtOpenBtnInstance.transform.localPosition = new Vector3(180,0,-500);
+                            goStageBtn.transform.localPosition = new Vector3(180,0,-500);
                             break;
                         case 3:
-                            youtOpenBtnInstance.transform.localPosition = new Vector3(360,0,-500);
+                            goStageBtn.transform.localPosition = new Vector3(360,0,-500);
                             break;
                         case 4:
-                            youtOpenBtnInstance.transform.localPosition = new Vector3(0,-120,-500);
+                            goStageBtn.transform.localPosition = new Vector3(0,-120,-500);
                             break;
                         case 5:
-                            youtOpenBtnInstance.transform.localPosition = new Vector3(180,-120,-500);
+                            goStageBtn.transform.localPosition = new Vector3(180,-120,-500);
                             break;
                         case 6:
-                            youtOpenBtnInstance.transform.localPosition = new Vector3(360,-120,-500);
+                            goStageBtn.transform.localPosition = new Vector3(360,-120,-500);
                             break;
                         case 7:
-                            youtOpenBtnInstance.transform.localPosition = new Vector3(0,-240,-500);
+                            goStageBtn.transform.localPosition = new Vector3(0,-240,-500);
                             break;
                         case 8:
-                            youtOpenBtnInstance.transform.localPosition = new Vector3(180,-240,-500);
+                            goStageBtn.transform.localPosition = new Vector3(180,-240,-500);
                             break;
                         case 9:
-                            youtOpenBtnInstance.transform.localPosition = new Vector3(360,-240,-500);
+                            goStageBtn.transform.localPosition = new Vector3(360,-240,-500);
                             break;
                         case 10:
-                            youtOpenBtnInstance.transform.localPosition = new Vector3(0,-360,-500);
+                            goStageBtn.transform.localPosition = new Vector3(0,-360,-500);
                             break;
                         case 11:
-                            youtOpenBtnInstance.transform.localPosition = new Vector3(180,-360,-500);
+                            goStageBtn.transform.localPosition = new Vector3(180,-360,-500);
                             break;
                         case 12:
-                            youtOpenBtnInstance.transform.localPosition = new Vector3(360,-360,-500);
+                            goStageBtn.transform.localPosition = new Vector3(360,-360,-500);
                             break;
                         case 13:
-                            youtOpenBtnInstance.transform.localPosition = new Vector3(0,-480,-500);
+                            goStageBtn.transform.localPosition = new Vector3(0,-480,-500);
                             break;
                         case 14:
-                            youtOpenBtnInstance.transform.localPosition = new Vector3(180,-480,-500);
+                            goStageBtn.transform.localPosition = new Vector3(180,-480,-500);
                             break;
                         case 15:
-                            youtOpenBtnInstance.transform.localPosition = new Vector3(360,-480,-500);
+                            goStageBtn.transform.localPosition = new Vector3(360,-480,-500);
                             break;
                         default:
                             break;
                     }
                     // Reparenting through transform.parent keeps world scale, so local scale is
                     // reset to 1 to match the grid.
-                    youtOpenBtnInstance.transform.localScale = new Vector3(1,1,1);
+                    goStageBtn.transform.localScale = new Vector3(1,1,1);
 
                     // Closed buttons get no number sprite and no stage number.
                     if (isOpen) {
-                        GameObject goNumBase = youtOpenBtnInstance.transform.FindChild ("RoomNum").gameObject;
+                        GameObject goNumBase = goStageBtn.transform.FindChild ("RoomNum").gameObject;
                         UISprite uisNum = (UISprite)goNumBase.GetComponent ("UISprite");
                     
                         // Two-digit sprite name, e.g. stage 4 gives "icon_stageselect_04".
                         uisNum.spriteName = "icon_stageselect_" + roomNum.ToString("00");
-                        BtnRoomMoveController BtnRoomMoveControllerInstance = youtOpenBtnInstance.GetComponent<BtnRoomMoveController> ();
+                        BtnRoomMoveController BtnRoomMoveControllerInstance = goStageBtn.GetComponent<BtnRoomMoveController> ();
                         BtnRoomMoveControllerInstance.stageNum = roomNum;
                     }
 
