@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Room2, the dressing room: each job of the issue from the start, then the rules they rest on.
+// Room2, the dressing room: each job from the start, then the rules they rest on.
 public class Room2Test : GameTest
 {
 	const string view1 = panel + "View1/";

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Room4, the toilet: one test a job of issue 7, then the rules and error paths they rest on.
+// Room4, the toilet: one test a job, then the rules and error paths they rest on.
 public class Room4Test : GameTest
 {
 	const string zm = panel + "Zm/";
