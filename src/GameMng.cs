@@ -598,24 +598,24 @@ public class GameMng : GameBaseMng {
 			break;
 		case "Tiara":
 			//　王冠の削除
-			GameObject goTiaraArea = goView1.transform.FindChild("Tiara").gameObject;
-			Destroy (goTiaraArea);
+			GameObject goTiara = goView1.transform.FindChild("Tiara").gameObject;
+			Destroy (goTiara);
 			gcTalkMng.setIdolBalloonTalkEnd();
 			gcTalkMng.setIdolBalloonTalk (new string[]{"5", "5"});
 			break;
 		case "Ring":
 			//　リングの削除
 			bRingCollection = true;
-			GameObject goRingArea = goView1.transform.FindChild("Ring").gameObject;
-			Destroy (goRingArea);
+			GameObject goRing = goView1.transform.FindChild("Ring").gameObject;
+			Destroy (goRing);
 			// The ring opens the collection at once, and bRingCollection tells the close branch to
 			// reset Time.timeScale.
 			openCollection ();
 			break;
 		case "Socks":
 			//　靴下の削除
-			GameObject goSocksArea = goView2.transform.FindChild("Socks").gameObject;
-			Destroy (goSocksArea);
+			GameObject goSocks = goView2.transform.FindChild("Socks").gameObject;
+			Destroy (goSocks);
 			gcTalkMng.setIdolBalloonTalkEnd();
 			break;
 		}
