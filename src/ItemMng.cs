@@ -54,8 +54,8 @@ public class ItemMng : MonoBehaviour {
 	void Start () {
 		if(!gcGameMng.bEndingScene && !gcGameMng.bTopScene){
 			// Only the first four entries are scanned (Length-1), so an item stored in the fifth
-			// entry is never restored here, though setItemIconPos and setItemIconBg do handle slot
-			// 5.
+			// entry is never restored here, though setItemIconPos and setItemIconBg do handle
+			// slot 5.
 			for(int i=0; i<strArrItemSet.Length-1; i++){
 				if(strArrItemSet[i] != string.Empty){
 					setItemIconObj(i+1, strArrItemSet[i]);
@@ -127,8 +127,8 @@ public class ItemMng : MonoBehaviour {
 			GameBtnMng gbmTarget =goItemIconArr[i].GetComponent<GameBtnMng>();
 			if(gbmTarget.intArgument != 0){
 				gcGameMng.setGbmArg(gbmTarget, "setItemChoiceOn", gbmTarget.intArgument, gbmTarget.strArgument, true);
-				// Slot numbers are 1-based and iArrItemChoice is 0-based, so slot 3 maps to index
-				// 2.
+				// Slot numbers are 1-based and iArrItemChoice is 0-based, so slot 3 maps to
+				// index 2.
 				iArrItemChoice[gbmTarget.intArgument-1] = 0;
 			}
 		}

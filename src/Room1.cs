@@ -91,8 +91,8 @@ public class Room1 : Room1Obj {
 
 		// set background changing button gmb argument.
 		if (gcPPMng.iLastViewNo - 1 < 1) {
-			// From view 1 the left button jumps to the last view, iMaxViewNum, rather than to view
-			// 0.
+			// From view 1 the left button jumps to the last view, iMaxViewNum, rather than to
+			// view 0.
 			gcGameMng.setGbmArg (gcGameMng.gbmChgViewBtnL, "setMainView", gcGameMng.iMaxViewNum, string.Empty, false);
 		} else {
 			gcGameMng.setGbmArg (gcGameMng.gbmChgViewBtnL, "setMainView", gcPPMng.iLastViewNo - 1, string.Empty, false);
