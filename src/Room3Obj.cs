@@ -43,7 +43,8 @@ public class Room3Obj : MonoBehaviour {
 	protected float fShakeTime = 1.0f;			// シェイク処理時間(ms)
 	protected float fShakeTimer;				// シェイク処理時間タイマー
 	/// <summary>
-	/// Only the values 0 (idle) and 1 (running) are used.
+	/// 0 until the first swing, then 1 after a swing to the plus side and 2 after one to the
+	/// minus side.
 	/// </summary>
 	protected int iShakeState;					// シェイク状態 0：初期、1：処理中
 	// 振るのを「成功」の指針とする加速度の値
