@@ -960,7 +960,7 @@ public class TalkMng : MonoBehaviour {
 		gcGameMng.goNoCollision.gameObject.SetActive(true);
 		gcGameMng.goIdolTalk.gameObject.SetActive(true);
 		gcGameMng.goImgIdolTalkBalloon.gameObject.SetActive(true);
-		// Set by hand because line 26 of setIdolBalloonTalk returned before the shared appear block.
+		// Set by hand because case 26 of setIdolBalloonTalk returned before the shared appear block.
 		gcGameMng.bIdolBalloonAppear = true;
 
 		gcGameMng.goIdolTalkFace.SetActive(true);
